@@ -21,7 +21,7 @@ namespace CustomGrid
         public int DisplayIndex
         {
             get { return displayIndex; }
-            set { displayIndex = value; NotifyProertyChanged("DisplayIndex"); }
+            set { displayIndex = value; NotifyPropertyChanged("DisplayIndex"); }
         }
 
         private string name;
@@ -29,7 +29,7 @@ namespace CustomGrid
         public string Name
         {
             get { return name; }
-            set { name = value; NotifyProertyChanged("Name"); }
+            set { name = value; NotifyPropertyChanged("Name"); }
         }
 
         private string header;
@@ -37,7 +37,7 @@ namespace CustomGrid
         public string Header
         {
             get { return header; }
-            set { header = value; NotifyProertyChanged("Header"); }
+            set { header = value; NotifyPropertyChanged("Header"); }
         }
 
         private string dataMember;
@@ -45,7 +45,7 @@ namespace CustomGrid
         public string DataMember
         {
             get { return dataMember; }
-            set { dataMember = value; NotifyProertyChanged("DataMember"); }
+            set { dataMember = value; NotifyPropertyChanged("DataMember"); }
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace CustomGrid
         public int Width
         {
             get { return width; }
-            set { width = value; NotifyProertyChanged("Width"); }
+            set { width = value; NotifyPropertyChanged("Width"); }
         }
 
         private int foreColor;
@@ -64,7 +64,7 @@ namespace CustomGrid
         public int ForeColor
         {
             get { return foreColor; }
-            set { foreColor = value; NotifyProertyChanged("ForeColor"); }
+            set { foreColor = value; NotifyPropertyChanged("ForeColor"); }
         }
 
         private int backColor;
@@ -72,7 +72,7 @@ namespace CustomGrid
         public int BackColor
         {
             get { return backColor; }
-            set { backColor = value; NotifyProertyChanged("BackColor"); }
+            set { backColor = value; NotifyPropertyChanged("BackColor"); }
         }
 
         private bool visible = true;
@@ -80,7 +80,7 @@ namespace CustomGrid
         public bool Visible
         {
             get { return visible; }
-            set { visible = value; NotifyProertyChanged("Visible"); }
+            set { visible = value; NotifyPropertyChanged("Visible"); }
         }
 
         private string type;
@@ -88,7 +88,7 @@ namespace CustomGrid
         public string Type
         {
             get { return type; }
-            set { type = value; NotifyProertyChanged("Type"); }
+            set { type = value; NotifyPropertyChanged("Type"); }
         }
 
         private string[] comboData;
@@ -96,7 +96,7 @@ namespace CustomGrid
         public string[] ComboData
         {
             get { return comboData; }
-            set { comboData = value; NotifyProertyChanged("ComboData"); }
+            set { comboData = value; NotifyPropertyChanged("ComboData"); }
         }
 
         private bool readOnly = true;
@@ -104,7 +104,7 @@ namespace CustomGrid
         public bool ReadOnly
         {
             get { return readOnly; }
-            set { readOnly = value; NotifyProertyChanged("ReadOnly"); }
+            set { readOnly = value; NotifyPropertyChanged("ReadOnly"); }
         }
 
         private string format = "";
@@ -112,7 +112,7 @@ namespace CustomGrid
         public string Format
         {
             get { return format; }
-            set { format = value; NotifyProertyChanged("Format"); }
+            set { format = value; NotifyPropertyChanged("Format"); }
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace CustomGrid
         /// <summary>
         /// Raises the event only when someone is subscribed.
         /// </summary>
-        private void NotifyProertyChanged(string property)
+        private void NotifyPropertyChanged(string property)
         {
             if (PropertyChanged != null)
             {

@@ -59,7 +59,7 @@ namespace CustomGrid
         public int order
         {
             get { return _Order; }
-            set { _Order = value; NotifyProertyChanged("order"); }
+            set { _Order = value; NotifyPropertyChanged("order"); }
         }
 
         private string _ColumnName;
@@ -67,7 +67,7 @@ namespace CustomGrid
         public string columnName
         {
             get { return _ColumnName; }
-            set { _ColumnName = value; NotifyProertyChanged("columnName"); }
+            set { _ColumnName = value; NotifyPropertyChanged("columnName"); }
         }
 
         private string _ColumnHeader;
@@ -75,7 +75,7 @@ namespace CustomGrid
         public string columnHeader
         {
             get { return _ColumnHeader; }
-            set { _ColumnHeader = value; NotifyProertyChanged("columnHeader"); }
+            set { _ColumnHeader = value; NotifyPropertyChanged("columnHeader"); }
         }
 
         private string _DataMember;
@@ -83,7 +83,7 @@ namespace CustomGrid
         public string dataMember
         {
             get { return _DataMember; }
-            set { _DataMember = value; NotifyProertyChanged("dataMember"); }
+            set { _DataMember = value; NotifyPropertyChanged("dataMember"); }
         }
 
         private int _ColumnWidth;
@@ -91,7 +91,7 @@ namespace CustomGrid
         public int columnWidth
         {
             get { return _ColumnWidth; }
-            set { _ColumnWidth = value; NotifyProertyChanged("columnWidth"); }
+            set { _ColumnWidth = value; NotifyPropertyChanged("columnWidth"); }
         }
 
         private int _ColumnForeColor;
@@ -99,7 +99,7 @@ namespace CustomGrid
         public int columnForeColor
         {
             get { return _ColumnForeColor; }
-            set { _ColumnForeColor = value; NotifyProertyChanged("columnForeColor"); }
+            set { _ColumnForeColor = value; NotifyPropertyChanged("columnForeColor"); }
         }
 
         private int _ColumnBackColor;
@@ -107,7 +107,7 @@ namespace CustomGrid
         public int columnBackColor
         {
             get { return _ColumnBackColor; }
-            set { _ColumnBackColor = value; NotifyProertyChanged("columnBackColor"); }
+            set { _ColumnBackColor = value; NotifyPropertyChanged("columnBackColor"); }
         }
 
         private bool _ColumnVisible;
@@ -115,7 +115,7 @@ namespace CustomGrid
         public bool columnVisible
         {
             get { return _ColumnVisible; }
-            set { _ColumnVisible = value; NotifyProertyChanged("columnVisible"); }
+            set { _ColumnVisible = value; NotifyPropertyChanged("columnVisible"); }
         }
 
         private string _ColumnType;
@@ -123,7 +123,7 @@ namespace CustomGrid
         public string columnType
         {
             get { return _ColumnType; }
-            set { _ColumnType = value; NotifyProertyChanged("columnType"); }
+            set { _ColumnType = value; NotifyPropertyChanged("columnType"); }
         }
 
         private string[] _ComboData;
@@ -131,7 +131,7 @@ namespace CustomGrid
         public string[] comboData
         {
             get { return _ComboData; }
-            set { _ComboData = value; NotifyProertyChanged("comboData"); }
+            set { _ComboData = value; NotifyPropertyChanged("comboData"); }
         }
 
         private bool _ColumnReadOnly;
@@ -139,7 +139,7 @@ namespace CustomGrid
         public bool columnReadOnly
         {
             get { return _ColumnReadOnly; }
-            set { _ColumnReadOnly = value; NotifyProertyChanged("columnReadOnly"); }
+            set { _ColumnReadOnly = value; NotifyPropertyChanged("columnReadOnly"); }
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
@@ -147,7 +147,7 @@ namespace CustomGrid
         /// The string passed in must equal the property name, or listeners bound to that property
         /// are not updated.
         /// </summary>
-        private void NotifyProertyChanged(string property)
+        private void NotifyPropertyChanged(string property)
         {
             if (PropertyChanged != null)
             {
